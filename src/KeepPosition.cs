@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Follows the target on x only, keeping y and z fixed.
+/// </summary>
+public class KeepPosition : MonoBehaviour
+{
+	public Transform m_target;
+	private Vector3 m_offset;
+
+	private void Start()
+	{
+		// Adds the positions rather than taking their difference, so the result depends on where
+		// the target starts.
+		m_offset = m_target.position + transform.position;
+	}
+
+	private void Update()
+	{
+		Vector3 pos = m_target.position;
+		pos.x = m_target.position.x + m_offset.x;
+		pos.y = m_offset.y;
+		pos.z = m_offset.z;
+
+		transform.position = pos;
+	}
+}
