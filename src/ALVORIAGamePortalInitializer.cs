@@ -21,6 +21,8 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 
 	public GameObject m_loading;
 
+	public string m_portalUrl = "https://gameportal.example/portal/portal_cfg.json";
+
 	private WWWData m_data;
 
 	public void Initialize()
@@ -47,7 +49,7 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 		m_wifiSign.SetActive(false);
 		m_loading.SetActive(true);
 
-		WWW www = new WWW("https://gameportal.example/portal/portal_cfg.json");
+		WWW www = new WWW(m_portalUrl);
 		yield return www;
 
 		m_loading.SetActive(false);

@@ -157,9 +157,9 @@ public class Collectible : MonoBehaviour
 		float distToPlayerBefore = transform.position.x - m_player.transform.position.x;
 		float distToPlayerAfter = m_player.transform.position.x - transform.position.x;
 
-		// Strict comparisons mean distance exactly zero is never in range; either side of the
-		// marker within radius counts.
-		return (distToPlayerBefore < radius && distToPlayerBefore > 0 || distToPlayerAfter < radius && distToPlayerAfter > 0);
+		// Either side of the marker within radius counts; distance exactly zero counts on the
+		// before side.
+		return (distToPlayerBefore < radius && distToPlayerBefore >= 0 || distToPlayerAfter < radius && distToPlayerAfter > 0);
 	}
 
 }

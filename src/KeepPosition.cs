@@ -10,9 +10,8 @@ public class KeepPosition : MonoBehaviour
 
 	private void Start()
 	{
-		// Adds the positions rather than taking their difference, so the result depends on where
-		// the target starts.
-		m_offset = m_target.position + transform.position;
+		// The offset is this object's position less the target's, so it follows from where it stands.
+		m_offset = transform.position - m_target.position;
 	}
 
 	private void Update()

@@ -111,6 +111,45 @@ public class LevelButton : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        ApplyLock();
+    }
+
+    /// <summary>
+    /// Open from the start, unlocked from the popup by video or purchase, or once the player's
+    /// total of the requirement's type reaches its count; a locked button shows that requirement.
+    /// </summary>
+    void ApplyLock()
+    {
+        SaveData.ResourceData resources = SaveData.GetResourceData();
+        int count = resources.TrophyCount;
+        GameObject icon = m_iconTrophy;
+
+        if (m_unlockRequirement.Type == LevelUnlockRequirement.LockType.Stars)
+        {
+            count = resources.StarCount;
+            icon = m_iconStar;
+        }
+        else if (m_unlockRequirement.Type == LevelUnlockRequirement.LockType.Skulls)
+        {
+            count = resources.SkullCount;
+            icon = m_iconSkull;
+        }
+
+        bool unlocked = m_unlockedFromStart || SaveData.IsLevelUnlockedViaVideo(m_scene) || SaveData.GetNoAds()
+            || count >= m_unlockRequirement.RequiredCount;
+
+        m_contentUnlocked.SetActive(unlocked);
+        m_contentLocked.SetActive(!unlocked);
+
+        m_iconTrophy.SetActive(false);
+        m_iconStar.SetActive(false);
+        m_iconSkull.SetActive(false);
+        icon.SetActive(true);
+        m_requirementCountText.text = m_unlockRequirement.RequiredCount.ToString();
+    }
+
     void UpdateStats()
     {
         SaveData.SavedLevelData data = SaveData.GetLevelData(m_scene);

@@ -22,7 +22,7 @@ public class PerformanceIndicator : SingletonBehaviour<PerformanceIndicator>
     }
 
     /// <summary>
-    /// m_failContent is not hidden here, so once shown it stays active.
+    /// Hides every verdict, the fail content included.
     /// </summary>
     void HideAll()
     {
@@ -32,6 +32,7 @@ public class PerformanceIndicator : SingletonBehaviour<PerformanceIndicator>
 
         m_tooLateContent.SetActive(false);
         m_tooSoonContent.SetActive(false);
+        m_failContent.SetActive(false);
     }
 
     public void ShowPerfect()

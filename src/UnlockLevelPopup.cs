@@ -101,7 +101,7 @@ public class UnlockLevelPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// m_adFailedContent is not reset here.
+    /// Every content state is reset on each open, the failed video included.
     /// </summary>
     public void Open()
     {
@@ -112,6 +112,7 @@ public class UnlockLevelPopup : MonoBehaviour
         m_purchasedContent.SetActive(false);
         m_purchasingContent.SetActive(false);
         m_purchaseFailedContent.SetActive(false);
+        m_adFailedContent.SetActive(false);
 
         IngameUIManager.Instance.BackButtonAction = Close;
     }
