@@ -201,6 +201,10 @@ namespace UnityEngine
             {
                 Debug.LogError(e.InnerException);
             }
+            catch (ArgumentException e)
+            {
+                Debug.LogError(e);
+            }
         }
 
         internal static void Step(Coroutine c)
