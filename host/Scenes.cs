@@ -234,7 +234,7 @@ namespace Host
             return hero.transform;
         }
 
-        // Index 0 is "none"; the others are locked until bought.
+        // Index 0 is "none"; the others are locked until bought. Their particles loop, as a trail does.
         static CustomizationItemDefinition[] Items(CustomizationItem.ItemType type)
         {
             CustomizationItemDefinition[] items = new CustomizationItemDefinition[4];
@@ -242,7 +242,8 @@ namespace Host
             {
                 CustomizationItem item = Template(type.ToString() + i).AddComponent<CustomizationItem>();
                 item.m_type = type;
-                Add<ParticleSystem>(item.gameObject, "Particles");
+                ParticleSystem.MainModule particles = Add<ParticleSystem>(item.gameObject, "Particles").main;
+                particles.loop = true;
                 items[i] = new CustomizationItemDefinition { Item = item, Index = i, LockedOnStart = i > 0 };
             }
             return items;

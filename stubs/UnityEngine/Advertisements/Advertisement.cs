@@ -26,6 +26,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions options)
         {
+            Debug.Log("Advertisement.Show " + placementId);
             ShowResult result = NextResult;
             NextResult = ShowResult.Finished;
             if (options != null && options.resultCallback != null)
