@@ -259,14 +259,11 @@ namespace UnityEngine
             set { localPosition = m_parent == null ? value : value - m_parent.position; }
         }
 
-        public Quaternion localRotation
+        public Quaternion rotation
         {
             get { return Quaternion.Euler(localEulerAngles.x, localEulerAngles.y, localEulerAngles.z); }
             set { localEulerAngles = value.eulerAngles; }
         }
-
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 
         public Vector3 lossyScale
         {

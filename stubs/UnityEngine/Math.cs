@@ -75,11 +75,6 @@ namespace UnityEngine
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
-        }
-
         public static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
@@ -88,11 +83,6 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z;
-        }
-
-        public static Vector3 Cross(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -119,108 +109,29 @@ namespace UnityEngine
         }
     }
 
+    // A rotation kept as the angles it stands for; rotations are not composed or simulated.
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
+        public Vector3 eulerAngles;
 
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
+        public static Quaternion identity { get { return new Quaternion(); } }
 
-        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        public static Quaternion operator *(Quaternion a, Quaternion b)
-        {
-            return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-                a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        }
-
-        // Rotates z degrees around z, then x around x, then y around y, as the engine does.
         public static Quaternion Euler(float x, float y, float z)
         {
-            double hx = x * Math.PI / 360, hy = y * Math.PI / 360, hz = z * Math.PI / 360;
-            Quaternion qx = new Quaternion((float)Math.Sin(hx), 0, 0, (float)Math.Cos(hx));
-            Quaternion qy = new Quaternion(0, (float)Math.Sin(hy), 0, (float)Math.Cos(hy));
-            Quaternion qz = new Quaternion(0, 0, (float)Math.Sin(hz), (float)Math.Cos(hz));
-            return qy * qx * qz;
+            return new Quaternion { eulerAngles = new Vector3(x, y, z) };
         }
 
-        public Vector3 eulerAngles
+        // The angles that turn +z towards forward, with +y up.
+        public static Quaternion LookRotation(Vector3 forward)
         {
-            get
-            {
-                double m12 = 2.0 * (y * z - x * w);
-                double ex, ey, ez;
-                if (Math.Abs(m12) < 0.999999)
-                {
-                    ex = Math.Asin(-m12);
-                    ey = Math.Atan2(2.0 * (x * z + y * w), 1 - 2.0 * (x * x + y * y));
-                    ez = Math.Atan2(2.0 * (x * y + z * w), 1 - 2.0 * (x * x + z * z));
-                }
-                else
-                {
-                    ex = m12 < 0 ? Math.PI / 2 : -Math.PI / 2;
-                    ey = Math.Atan2(-2.0 * (x * z - y * w), 1 - 2.0 * (y * y + z * z));
-                    ez = 0;
-                }
-                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-            }
+            Vector3 f = forward.normalized;
+            return Euler(Degrees(-Math.Asin(f.y)), Degrees(Math.Atan2(f.x, f.z)), 0);
         }
 
         static float Degrees(double radians)
         {
-            double d = radians * 180 / Math.PI % 360;
-            if (d <= 0)
-                d += 360;
-            return d >= 359.99995 ? 0 : (float)d;
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
-        }
-
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
-        {
-            Vector3 f = forward.normalized;
-            if (f == Vector3.zero)
-                return identity;
-            Vector3 r = Vector3.Cross(upwards, f).normalized;
-            if (r == Vector3.zero)
-                r = (Vector3.right - f * f.x).normalized;
-            Vector3 u = Vector3.Cross(f, r);
-            double m00 = r.x, m01 = u.x, m02 = f.x;
-            double m10 = r.y, m11 = u.y, m12 = f.y;
-            double m20 = r.z, m21 = u.z, m22 = f.z;
-            double trace = m00 + m11 + m22;
-            double s;
-            if (trace > 0)
-            {
-                s = Math.Sqrt(trace + 1) * 2;
-                return new Quaternion((float)((m21 - m12) / s), (float)((m02 - m20) / s), (float)((m10 - m01) / s), (float)(s / 4));
-            }
-            if (m00 > m11 && m00 > m22)
-            {
-                s = Math.Sqrt(1 + m00 - m11 - m22) * 2;
-                return new Quaternion((float)(s / 4), (float)((m01 + m10) / s), (float)((m02 + m20) / s), (float)((m21 - m12) / s));
-            }
-            if (m11 > m22)
-            {
-                s = Math.Sqrt(1 + m11 - m00 - m22) * 2;
-                return new Quaternion((float)((m01 + m10) / s), (float)(s / 4), (float)((m12 + m21) / s), (float)((m02 - m20) / s));
-            }
-            s = Math.Sqrt(1 + m22 - m00 - m11) * 2;
-            return new Quaternion((float)((m02 + m20) / s), (float)((m12 + m21) / s), (float)(s / 4), (float)((m10 - m01) / s));
+            float d = (float)(radians * 180 / Math.PI);
+            return d < 0 ? d + 360 : d;
         }
     }
 
@@ -247,7 +158,6 @@ namespace UnityEngine
         public static Color yellow { get { return new Color(1, 0.921568632f, 0.0156862754f, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -279,18 +189,10 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
-        public static float Abs(float f) { return Math.Abs(f); }
-        public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Max(float a, float b) { return a > b ? a : b; }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Cos(float f) { return (float)Math.Cos(f); }
     }
 
     public static class Random
