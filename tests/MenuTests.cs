@@ -2,6 +2,7 @@ using Host;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -63,7 +64,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void RemoveAdsPurchaseAndRestoreEndInTheirFailedContent()
+    public void RemoveAdsPurchaseAndRestoreAnswerUnpaidUnlessTheStorePays()
     {
         StartIn("Level001");
         Commands.Click("IngameUIManager", "OpenIAPDialog");
@@ -75,6 +76,14 @@ public class MenuTests : GameTest
         Commands.Click("SettingsPage", "RestorePurchases");
         Assert.Contains("RestoreFailed: Restore failed", Commands.Show());
         Assert.False(SaveData.GetNoAds());
+
+        Commands.Click("SettingsPage", "Close");
+        Commands.Click("IngameUIManager", "OpenIAPDialog");
+        StoreController.PayNextPurchase = true;
+        Commands.Click("IAPDialog", "StartPurchase");
+        Assert.Contains("Purchased: Thank you!", Commands.Show());
+        Assert.True(SaveData.GetNoAds());
+        Assert.False(Object.FindObjectOfType<MainScreen>().m_noAdsButton.activeSelf);
     }
 
     [Fact]
