@@ -47,7 +47,6 @@ namespace UnityEngine
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         internal int Id { get { return m_id != 0 ? m_id : (m_id = ++s_nextId); } }
-        internal Rigidbody Body { get { return GetComponentInParent<Rigidbody>(); } }
     }
 
     public class BoxCollider : Collider
@@ -96,16 +95,19 @@ namespace UnityEngine
 
             List<Collider> colliders = new List<Collider>(Object.FindObjectsOfType<Collider>());
             colliders.RemoveAll(c => !c.enabled);
+            Dictionary<Collider, Rigidbody> bodies = new Dictionary<Collider, Rigidbody>();
+            foreach (Collider c in colliders)
+                bodies[c] = c.GetComponentInParent<Rigidbody>();
             HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
             HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
             foreach (Collider a in colliders)
             {
-                Rigidbody body = a.Body;
+                Rigidbody body = bodies[a];
                 if (body == null)
                     continue;
                 foreach (Collider b in colliders)
                 {
-                    Rigidbody other = b.Body;
+                    Rigidbody other = bodies[b];
                     if (b == a || other == body)
                         continue;
                     if (a.isTrigger || b.isTrigger)
@@ -130,7 +132,7 @@ namespace UnityEngine
             {
                 if (s_contacts.Contains((a, b)))
                     continue;
-                a.Body.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b, gameObject = b.gameObject });
+                bodies[a].gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b, gameObject = b.gameObject });
                 b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a, gameObject = a.gameObject });
             }
             s_contacts = contacts;
