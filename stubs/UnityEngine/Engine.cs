@@ -302,7 +302,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; internal set; }
         public static float deltaTime { get { return s_inFixed ? fixedDeltaTime : s_deltaTime; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
         public static int frameCount { get { return Engine.s_frame; } }
     }
 
@@ -319,7 +318,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_mouse; }
 
         // Host-facing: the key or the screen is pressed during the next frame only.
@@ -445,11 +443,6 @@ namespace UnityEngine
         {
             Prefs.Strings[key] = value;
             Save();
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Prefs.Ints.ContainsKey(key) || Prefs.Strings.ContainsKey(key);
         }
 
         public static void DeleteAll()

@@ -55,11 +55,6 @@ namespace UnityEngine
                 Engine.Deactivate(this);
         }
 
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
         internal Component Attach(Component c)
         {
             c.m_gameObject = this;

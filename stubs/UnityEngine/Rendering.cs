@@ -81,11 +81,6 @@ namespace UnityEngine
         {
             m_offsets[name] = value;
         }
-
-        public Vector2 GetTextureOffset(string name)
-        {
-            return m_offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
-        }
     }
 
     public class Sprite : Object
