@@ -69,18 +69,27 @@ public class MenuTests : GameTest
         StartIn("Level001");
         Commands.Click("IngameUIManager", "OpenIAPDialog");
         Commands.Click("IAPDialog", "StartPurchase");
-        Assert.Contains("PurchaseFailed: Purchase failed", Commands.Show());
+        Assert.Contains("Purchasing: Purchasing...", Commands.Show());
+        Commands.Wait(0.5f);
+        string screen = Commands.Show();
+        Assert.Contains("PurchaseFailed: Purchase failed", screen);
+        Assert.DoesNotContain("Purchasing...", screen);
         Assert.False(SaveData.GetNoAds());
 
         Commands.Click("IngameUIManager", "OpenSettings");
         Commands.Click("SettingsPage", "RestorePurchases");
-        Assert.Contains("RestoreFailed: Restore failed", Commands.Show());
+        Assert.Contains("Restoring: Restoring...", Commands.Show());
+        Commands.Wait(0.5f);
+        screen = Commands.Show();
+        Assert.Contains("RestoreFailed: Restore failed", screen);
+        Assert.DoesNotContain("Restoring...", screen);
         Assert.False(SaveData.GetNoAds());
 
         Commands.Click("SettingsPage", "Close");
         Commands.Click("IngameUIManager", "OpenIAPDialog");
         StoreController.PayNextPurchase = true;
         Commands.Click("IAPDialog", "StartPurchase");
+        Commands.Wait(0.5f);
         Assert.Contains("Purchased: Thank you!", Commands.Show());
         Assert.True(SaveData.GetNoAds());
         Assert.False(Object.FindObjectOfType<MainScreen>().m_noAdsButton.activeSelf);

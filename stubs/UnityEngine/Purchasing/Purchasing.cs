@@ -1,5 +1,6 @@
-// Stand-in for the engine's UnityEngine.Purchasing store module (no store: purchases answer unpaid, restores answer nothing bought).
+// Stand-in for the engine's UnityEngine.Purchasing store module (no store: purchases answer unpaid, restores answer nothing bought, both on the next frame).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -178,15 +179,31 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            if (PayNextPurchase)
+            bool paid = PayNextPurchase;
+            PayNextPurchase = false;
+            AnswerNextFrame(() =>
             {
-                PayNextPurchase = false;
-                m_listener.ProcessPurchase(new PurchaseEventArgs(product));
-            }
-            else
-            {
-                m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-            }
+                if (paid)
+                {
+                    m_listener.ProcessPurchase(new PurchaseEventArgs(product));
+                }
+                else
+                {
+                    m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                }
+            });
+        }
+
+        // A store answers later, never inside the call: the answer runs as a coroutine on the next frame.
+        static void AnswerNextFrame(Action answer)
+        {
+            Engine.s_coroutines.Add(new Coroutine { m_routine = Answer(answer), m_frame = Engine.s_frame + 1 });
+        }
+
+        static IEnumerator Answer(Action answer)
+        {
+            answer();
+            yield break;
         }
 
         public T GetExtension<T>() where T : IStoreExtension
@@ -196,7 +213,7 @@ namespace UnityEngine.Purchasing
 
         public void RestoreTransactions(Action<bool> callback)
         {
-            callback(false);
+            AnswerNextFrame(() => callback(false));
         }
     }
 }
