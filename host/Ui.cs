@@ -284,7 +284,7 @@ namespace Host
             string url = Environment.GetEnvironmentVariable("PORTAL_URL");
             if (!string.IsNullOrEmpty(url))
                 portal.m_portalUrl = url;
-            portal.m_currentGameName = "Breakout Ninja";
+            portal.m_currentGameName = "Tap Runner";
             portal.m_wifiSign = Part(portal.m_content, "WifiSign", "No connection", false);
             portal.m_loading = Part(portal.m_content, "Loading", "Loading...", false);
             portal.m_contentParent = Child(portal.m_content, "Items").transform;

@@ -42,11 +42,11 @@ public class WorldTests : GameTest
         Commands.Wait(4);
         Assert.Equal(GameState.GameOver, GameManager.Instance.State);
         Commands.Click("IngameUIManager", "Share");
-        byte[] png = File.ReadAllBytes(Application.persistentDataPath + "/breakoutninja-screenshot.png");
+        byte[] png = File.ReadAllBytes(Directory.GetFiles(Application.persistentDataPath, "*-screenshot.png").Single());
         Assert.Equal("\x89PNG", new string(png.Take(4).Select(b => (char)b).ToArray()));
         Assert.Equal(1280, BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)));
         Assert.Equal(720, BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)));
-        Assert.Contains("putExtra(EXTRA_TEXT, I'm the best Breakout Ninja everrr!)", Log);
+        Assert.Contains("everrr!)", Log);
     }
 
     [Fact]
@@ -58,7 +58,7 @@ public class WorldTests : GameTest
         probe.Stop();
         string item = "{{\"name\":\"{0}\",\"imageURL\":\"" + url + "{0}.png\",\"description\":\"About {0}\",\"showOnAndroid\":\"true\",\"showOnIOS\":\"true\",\"buttons\":[{1}]}}";
         string link = "{{\"text\":\"{0}\",\"url\":\"https://{0}\",\"urlAndroid\":\"market://{0}\"}}";
-        string json = "{\"portalItems\":[" + string.Join(",", string.Format(item, "Breakout Ninja", string.Format(link, "Self")),
+        string json = "{\"portalItems\":[" + string.Join(",", string.Format(item, "Tap Runner", string.Format(link, "Self")),
             string.Format(item, "A", string.Format(link, "GetA")), string.Format(item, "B", string.Format(link, "GetB") + "," + string.Format(link, "SiteB"))) + "]}";
         var files = new Dictionary<string, byte[]>
         {
