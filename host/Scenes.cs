@@ -231,6 +231,8 @@ namespace Host
             CharacterCustomization custom = hero.AddComponent<CharacterCustomization>();
             custom.m_scarfs = new[] { character.m_scarfRoots[0].gameObject, character.m_scarfRoots[1].gameObject };
             custom.m_defaultTrail = Particle("DefaultTrail");
+            ParticleSystem.MainModule defaultTrail = custom.m_defaultTrail.GetComponent<ParticleSystem>().main;
+            defaultTrail.loop = true;
             return hero.transform;
         }
 

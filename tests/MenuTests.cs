@@ -27,7 +27,10 @@ public class MenuTests : GameTest
         Commands.Click("CustomizationPage", "StartAd");
         Assert.Equal(250, ResourceManager.GetCurrentMoneyAmount());
         Commands.Click("CustomizationPage", "PurchaseNewItem");
-        Commands.Wait(6);
+        Commands.Wait(3);
+        ParticleSystem defaultTrail = Assert.Single(CharacterCustomization.Instance.m_trailParent.GetComponentsInChildren<ParticleSystem>());
+        Assert.True(defaultTrail.name == "DefaultTrail(Clone)" && defaultTrail.isPlaying);
+        Commands.Wait(3);
         Assert.Contains("TakeButton: Take it", Commands.Show());
         Commands.Click("ReceiveItemPage", "AcceptGift");
         Assert.Equal(50, ResourceManager.GetCurrentMoneyAmount());
