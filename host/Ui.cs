@@ -47,7 +47,7 @@ namespace Host
             main.m_rankContent = Child(m, "Rank");
             main.m_rankTexts = new[] { Text(main.m_rankContent, "RankName", "") };
             main.m_modeText = Text(m, "Mode", "");
-            main.m_startInputArea = Child(m, "StartInputArea");
+            main.m_startInputArea = Add<Image>(m, "StartInputArea").gameObject.AddComponent<ImageColorFromPalette>().gameObject;
 
             PerformanceIndicator perf = Add<PerformanceIndicator>(m, "PerformanceIndicator");
             perf.m_perfectContent = Part(perf.gameObject, "Perfect", "Perfect!", false);

@@ -129,6 +129,7 @@ public class WorldTests : GameTest
         foreach (var (parent, color, count) in expected)
             Assert.Equal(Enumerable.Repeat(color, count), parent.GetComponentsInChildren<SpriteRenderer>().Select(r => r.color));
         Assert.Equal(p.GroundColor, Object.FindObjectOfType<SpriteColorFromPalette>().GetComponent<SpriteRenderer>().color);
+        Assert.Equal(p.GroundColor, Object.FindObjectOfType<ImageColorFromPalette>().GetComponent<Image>().color);
         Assert.Equal(p.GroundColor, Character.Instance.m_spritesToColor[0].color);
         Assert.Equal(p.SkyColor, Camera.main.backgroundColor);
         Assert.Equal(p.TextColor, Object.FindObjectOfType<MainScreen>().m_scoreText.color);
