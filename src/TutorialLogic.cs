@@ -68,10 +68,10 @@ public class TutorialLogic : MonoBehaviour
         bool ended = false;
         while(timer < 1f)
         {
-            // Time scale eases from 1 to 0; timer uses scaled delta, so it advances slower as the
-            // game slows.
+            // Time scale eases from 1 to 0 over one second; timer uses unscaled delta, so the slow
+            // down does not slow it.
             Time.timeScale = Mathf.Lerp(1f, 0f, timer);
-            timer += Time.deltaTime;
+            timer += Time.unscaledDeltaTime;
             // The gong and end screen appear once, past 0.7 of the fade.
             if(timer > 0.7f && !ended)
             {
@@ -81,6 +81,7 @@ public class TutorialLogic : MonoBehaviour
             }
             yield return null;
         }
+        Time.timeScale = 0f;
     }
 
     public void OnTap()

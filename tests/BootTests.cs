@@ -52,6 +52,7 @@ public class BootTests : GameTest
         Commands.Wait(7);
         Assert.True(Character.Instance.transform.position.x > 55);
         Assert.Contains("TutorialOver: Well done!", Commands.Show());
+        Assert.Equal(0, Time.timeScale);
         Assert.Equal(502, ResourceManager.GetCurrentMoneyAmount());
         Commands.Wait(2.2f);
         Commands.Tap();

@@ -302,6 +302,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; internal set; }
         public static float deltaTime { get { return s_inFixed ? fixedDeltaTime : s_deltaTime; } }
+        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
         public static int frameCount { get { return Engine.s_frame; } }
     }
 
