@@ -72,10 +72,10 @@ public class ReceiveItemPage : MonoBehaviour
 
         yield return new WaitForSeconds(0.3f);
 
-        // The clip is started before the object is activated, so the first frame is already posed.
-        m_wizardAnim.Play(m_wizardAppearClip.name);
-
+        // The object is activated first, as an inactive object does not start its clip.
         m_wizardAnim.gameObject.SetActive(true);
+
+        m_wizardAnim.Play(m_wizardAppearClip.name);
 
         yield return new WaitForSeconds(1f);
 

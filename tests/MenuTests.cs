@@ -30,6 +30,8 @@ public class MenuTests : GameTest
         Commands.Wait(3);
         ParticleSystem defaultTrail = Assert.Single(CharacterCustomization.Instance.m_trailParent.GetComponentsInChildren<ParticleSystem>());
         Assert.True(defaultTrail.name == "DefaultTrail(Clone)" && defaultTrail.isPlaying);
+        ReceiveItemPage gift = Object.FindObjectOfType<ReceiveItemPage>();
+        Assert.True(gift.m_wizardAnim.IsPlaying(gift.m_wizardAppearClip.name));
         Commands.Wait(3);
         Assert.Contains("TakeButton: Take it", Commands.Show());
         Commands.Click("ReceiveItemPage", "AcceptGift");

@@ -64,9 +64,12 @@ namespace UnityEngine
             return m_clip != null && Play(m_clip.name);
         }
 
-        // Stops (and rewinds) the other clips; an already playing clip goes on where it is.
+        // Stops (and rewinds) the other clips; an already playing clip goes on where it is. An
+        // inactive object plays nothing.
         public bool Play(string animation)
         {
+            if (!isActiveAndEnabled)
+                return false;
             AnimationState state = this[animation];
             if (state == null)
             {
