@@ -53,7 +53,9 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 		yield return www;
 
 		m_loading.SetActive(false);
-		IngameUIManager.Instance.m_mainScreen.HideMainButtons(false);
+		// A panel closed during the download keeps the main buttons that Close restored.
+		if (m_content.activeSelf)
+			IngameUIManager.Instance.m_mainScreen.HideMainButtons(false);
 
 		// Once the list is built, later openings keep the existing entries instead of adding them
 		// twice.
@@ -77,6 +79,9 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 				m_wifiSign.SetActive(false);
 
 				m_data = JsonReader.Deserialize<WWWData>(www.text);
+				// Set before the entries are made, so an opening whose download ends meanwhile adds
+				// none.
+				m_loaded = true;
 
 				foreach (ItemData item in m_data.portalItems)
 				{
@@ -116,8 +121,6 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 						}
 					}
 				}
-
-				m_loaded = true;
 			}
 		}
 	}

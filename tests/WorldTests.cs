@@ -85,12 +85,17 @@ public class WorldTests : GameTest
         {
             StartIn("Level001");
             Commands.Click("IngameUIManager", "OpenALVORIA");
+            Commands.Click("IngameUIManager", "CloseALVORIA");
+            Commands.Wait(0.2f);
+            MainScreen main = Object.FindObjectOfType<MainScreen>();
+            Assert.True(main.m_mainButtons.IsPlaying(main.m_mainButtonsAppearClip.name));
+            Commands.Click("IngameUIManager", "OpenALVORIA");
             Commands.Wait(0.2f);
             ALVORIAGamePortalItem[] items = Object.FindObjectsOfType<ALVORIAGamePortalItem>();
             Assert.Equal(new[] { "About A", "About B" }, items.Select(i => i.m_description.text));
             Assert.Equal(new[] { 3f, 2f, 4f, 5f }, items.SelectMany(i => new[] { i.m_imagePlaceHolder.sprite.rect.width, i.m_imagePlaceHolder.sprite.rect.height }));
             Assert.Equal(new[] { "GetA", "GetB", "SiteB" }, items.SelectMany(i => i.GetComponentsInChildren<ALVORIAGamePortalButton>()).Select(b => b.m_text.text));
-            Assert.Equal(3, requests);
+            Assert.Equal(4, requests);
             Commands.Click("PortalButton(Clone)", "OnClick");
             Assert.Contains("Application.OpenURL market://GetA", Log);
 
