@@ -24,17 +24,15 @@ public class CaptureScreenshot : SingletonBehaviour<CaptureScreenshot>
     {
         m_screenshotCamera.gameObject.SetActive(true);
 
-        Capture();
-        // Keeps the screenshot camera active while the nested capture coroutine waits for end of
-        // frame.
-        yield return new WaitForSeconds(0.01f);
+        // Keeps the screenshot camera active until the nested capture coroutine has read the frame.
+        yield return Capture();
         
         m_screenshotCamera.gameObject.SetActive(false);
     }
 
-    void Capture()
+    Coroutine Capture()
     {
-        StartCoroutine(Capture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), 0, 0));
+        return StartCoroutine(Capture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), 0, 0));
     }
 
     IEnumerator Capture(Rect source, int destX, int destY)
