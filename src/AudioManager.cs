@@ -109,6 +109,7 @@ public class AudioManager : SingletonBehaviour<AudioManager>
             timer += Time.deltaTime / fadeTime;
             yield return null;
         }
+        m_musicSource.volume = toVolume;
     }
 
     public void FadeOutFootsteps()

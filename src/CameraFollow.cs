@@ -84,7 +84,7 @@ public class CameraFollow : SingletonBehaviour<CameraFollow>
 
         Vector3 originalCamPos = m_camera.transform.localPosition;
 
-        while (timer < time)
+        while (timer < 1)
         {
             timer += Time.deltaTime / time;
             damp *= damper;

@@ -208,7 +208,7 @@ public static class SaveData
 		SavedLevelData data = new SavedLevelData();
 
         data.Name = PlayerPrefs.GetString(m_previouslyLoadedSceneNameID, string.Empty);
-        data.Scene = PlayerPrefs.GetString(m_previouslyLoadedSceneID, "Level001Endless");
+        data.Scene = scene;
         data.InfiniteScore = PlayerPrefs.GetInt( scene + m_infiniteID);
         data.StarsScore = PlayerPrefs.GetInt( scene + m_scoreID);
         data.StarsCount = PlayerPrefs.GetInt( scene + m_starCountID);
