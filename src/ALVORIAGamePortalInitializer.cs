@@ -94,7 +94,7 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 						    || (item.showOnIOS == "true" && Application.platform == RuntimePlatform.IPhonePlayer)
 						    || Application.platform == RuntimePlatform.WindowsEditor)
 						{
-							GameObject item_go = (GameObject)UnityEngine.Object.Instantiate(m_itemPrefab);
+							GameObject item_go = UnityEngine.Object.Instantiate(m_itemPrefab);
 							item_go.transform.SetParent(m_contentParent);
 							item_go.transform.localScale = Vector3.one;
 							item_go.transform.position = m_contentParent.position;

@@ -29,7 +29,7 @@ public class ALVORIAGamePortalItem : MonoBehaviour
 	/// </summary>
 	public void CreateButton(string text, string url)
 	{
-		GameObject b_go = (GameObject)UnityEngine.Object.Instantiate(m_buttonPrefab);
+		GameObject b_go = UnityEngine.Object.Instantiate(m_buttonPrefab);
 		b_go.transform.SetParent(m_buttonContainer);
 		// SetParent keeps world scale by default, so local scale is reset to one afterwards.
 		b_go.transform.localScale = Vector3.one;

@@ -26,7 +26,7 @@ public class GameOverEndlessScreen : MonoBehaviour
 		// lies beyond it.
 		if (SaveData.GetXPLevel() < SaveData.XPLevels.Length - 1)
 		{
-			m_levelUpStar.fillAmount = (float)SingletonBehaviour<GameManager>.Instance.XP / (float)SaveData.XPLevels[SingletonBehaviour<GameManager>.Instance.XPLevel];
+			m_levelUpStar.fillAmount = (float)SingletonBehaviour<GameManager>.Instance.XP / SaveData.XPLevels[SingletonBehaviour<GameManager>.Instance.XPLevel];
 		}
     }
 
@@ -44,10 +44,10 @@ public class GameOverEndlessScreen : MonoBehaviour
 			float timer = 0f;
 
 			float levelMaxXP = SaveData.XPLevels[SaveData.GetXPLevel()];
-			float previousAmount = ((float)SingletonBehaviour<GameManager>.Instance.XP / levelMaxXP);
+			float previousAmount = SingletonBehaviour<GameManager>.Instance.XP / levelMaxXP;
 			// With a level max of 100, saved XP of 40 and a score of 30, the star fills from 0.4
 			// to 0.7. The new value can pass 1 when the player levels up.
-			float newAmount = ((float)SingletonBehaviour<GameManager>.Instance.Score + SaveData.GetXP()) / levelMaxXP;
+			float newAmount = (SingletonBehaviour<GameManager>.Instance.Score + SaveData.GetXP()) / levelMaxXP;
 
 			// XP is saved before the animation, so leaving the screen early keeps it.
 			SaveData.SaveXP(SingletonBehaviour<GameManager>.Instance.Score + SaveData.GetXP());

@@ -11,13 +11,13 @@ public class SceneHandler : MonoBehaviour
 
     public static void LoadTutorial()
     {
-        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject) as GameObject;
+        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject);
         loadingScreen.GetComponent<LoadingScreen>().StartLoad("Tutorial");
     }
 
     public static void RestartLevel()
     {
-        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject) as GameObject;
+        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject);
         // Reloads by the active scene's name, so a scene loaded additively is not the one
         // restarted.
         loadingScreen.GetComponent<LoadingScreen>().StartLoad(SceneManager.GetActiveScene().name);
@@ -25,13 +25,13 @@ public class SceneHandler : MonoBehaviour
 
     public static void LoadSceneWithLoadingScreen(string scene)
     {
-        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject) as GameObject;
+        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject);
         loadingScreen.GetComponent<LoadingScreen>().StartLoad(scene);
     }
 
     public static void LoadPreviouslyLoadedSceneWithLoadingScreen()
     {
-        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject) as GameObject;
+        GameObject loadingScreen = Instantiate(Resources.Load("LoadingScreen") as GameObject);
         // Goes to whatever scene SaveData last recorded, which may be the current one.
         loadingScreen.GetComponent<LoadingScreen>().StartLoad(SaveData.GetPreviouslyLoadedLevelData().Scene);
     }
