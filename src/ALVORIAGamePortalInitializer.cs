@@ -106,17 +106,15 @@ public class ALVORIAGamePortalInitializer : MonoBehaviour
 							yield return imagewww;
 							item_con.CreateTexture(imagewww.texture);
 
-							string desc = item.description;
-							item_con.SetDescription(desc);
+							item_con.SetDescription(item.description);
 
 							foreach(Link l in item.buttons)
 							{
-								string text = l.text;
 								string url = l.url;
 								// On Android, urlAndroid replaces url. Other platforms use url.
 								if (Application.platform == RuntimePlatform.Android)
 									url = l.urlAndroid;
-								item_con.CreateButton(text, url);
+								item_con.CreateButton(l.text, url);
 							}
 						}
 					}
