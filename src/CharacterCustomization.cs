@@ -49,11 +49,11 @@ public class CharacterCustomization : SingletonBehaviour<CharacterCustomization>
 		// instantiate hat prefab
 		if(hat.Index > 0)
 		{
-			GameObject hatPrefab = Instantiate(hat.Item.gameObject, m_hatParent);
-			hatPrefab.transform.localPosition = Vector3.zero;
-			hatPrefab.transform.localScale = Vector3.one;
+			GameObject hatObject = Instantiate(hat.Item.gameObject, m_hatParent);
+			hatObject.transform.localPosition = Vector3.zero;
+			hatObject.transform.localScale = Vector3.one;
 
-			m_currentHat = hatPrefab.GetComponent<CustomizationItem>();
+			m_currentHat = hatObject.GetComponent<CustomizationItem>();
 
 			SetScarfs(false);
 		}
@@ -73,9 +73,9 @@ public class CharacterCustomization : SingletonBehaviour<CharacterCustomization>
 		}
 
 		// Instantiate default trail
-		GameObject trailPrefab = Instantiate(m_defaultTrail, m_trailParent);
-		trailPrefab.transform.localPosition = Vector3.zero;
-		trailPrefab.transform.localScale = Vector3.one;
+		GameObject trailObject = Instantiate(m_defaultTrail, m_trailParent);
+		trailObject.transform.localPosition = Vector3.zero;
+		trailObject.transform.localScale = Vector3.one;
 
 		// The default trail is not a tracked item, so StartRun and Stop leave its particles alone.
 		m_currentTrail = null;
@@ -93,11 +93,11 @@ public class CharacterCustomization : SingletonBehaviour<CharacterCustomization>
 		// instantiate trail prefab
 		if(trail.Index > 0)
 		{
-			GameObject trailPrefab = Instantiate(trail.Item.gameObject, m_trailParent);
-			trailPrefab.transform.localPosition = Vector3.zero;
-			trailPrefab.transform.localScale = Vector3.one;
+			GameObject trailObject = Instantiate(trail.Item.gameObject, m_trailParent);
+			trailObject.transform.localPosition = Vector3.zero;
+			trailObject.transform.localScale = Vector3.one;
 
-			m_currentTrail = trailPrefab.GetComponent<CustomizationItem>();
+			m_currentTrail = trailObject.GetComponent<CustomizationItem>();
 		}
 		else
 		{

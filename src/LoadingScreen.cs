@@ -61,10 +61,10 @@ public class LoadingScreen : MonoBehaviour
         while (time < 1f)
         {
             // Lerp
-            float col = Mathf.Lerp(0f, 1f, time);
+            float alpha = Mathf.Lerp(0f, 1f, time);
 
             Color colorToSet = Color.black;
-            colorToSet.a = col;
+            colorToSet.a = alpha;
 
             // Set color accordingly
             m_image.color = colorToSet;
@@ -96,10 +96,10 @@ public class LoadingScreen : MonoBehaviour
         while (time < 1f)
         {
             // Lerp
-            float col = Mathf.Lerp(1f, 0f, time);
+            float alpha = Mathf.Lerp(1f, 0f, time);
 
             Color colorToSet = Color.black;
-            colorToSet.a = col;
+            colorToSet.a = alpha;
 
             // Set color accordingly
             m_image.color = colorToSet;

@@ -52,12 +52,12 @@ public class MainScreen : MonoBehaviour{
 				m_bestScoreContent.SetActive (false);
 				m_hardSign.SetActive (true);
 
-				string saveData = SaveData.GetPreviouslyLoadedLevelData ().LevelMode;
-				if (saveData == SaveData.SavedLevelData.Mode.Hard.ToString()) {
+				string mode = SaveData.GetPreviouslyLoadedLevelData ().LevelMode;
+				if (mode == SaveData.SavedLevelData.Mode.Hard.ToString()) {
 					m_modeText.text = I2.Loc.ScriptLocalization.LevelSelection.Hard + ": " + m_modeText.text;
-				} else if (saveData == SaveData.SavedLevelData.Mode.VeryHard.ToString()) {
+				} else if (mode == SaveData.SavedLevelData.Mode.VeryHard.ToString()) {
 					m_modeText.text = I2.Loc.ScriptLocalization.LevelSelection.VeryHard + ": " + m_modeText.text;
-				} else if (saveData == SaveData.SavedLevelData.Mode.Insane.ToString()) {
+				} else if (mode == SaveData.SavedLevelData.Mode.Insane.ToString()) {
 					m_modeText.text = I2.Loc.ScriptLocalization.LevelSelection.Insane + ": " + m_modeText.text;
 				}
 			}
